@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class PanelExit : MonoBehaviour {
+
+	public static bool on = false;
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class RatePanel : MonoBehaviour {
+
+	public static bool on = false;
+}
