@@ -118,11 +118,15 @@ namespace GoogleMobileAds.Api
 			unit = adUnitId;
 		}
 
+		/// <summary>The ad arrives at the end of the frame.</summary>
 		public void LoadAd(AdRequest request)
 		{
-			loaded = true;
-			if (OnAdLoaded != null)
-				OnAdLoaded(this, EventArgs.Empty);
+			Host.Later(() =>
+			{
+				loaded = true;
+				if (OnAdLoaded != null)
+					OnAdLoaded(this, EventArgs.Empty);
+			});
 		}
 
 		public bool IsLoaded()

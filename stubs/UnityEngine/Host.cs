@@ -15,6 +15,7 @@ namespace UnityEngine
 		internal static readonly List<GameObject> objects = new List<GameObject>();
 		static readonly Dictionary<string, Action> builders = new Dictionary<string, Action>();
 		static readonly List<KeyValuePair<Object, float>> destroys = new List<KeyValuePair<Object, float>>();
+		static readonly List<Action> later = new List<Action>();
 		internal static bool building;
 		static string pendingLoad;
 
@@ -55,6 +56,7 @@ namespace UnityEngine
 				DestroyNow(go);
 			objects.Clear();
 			destroys.Clear();
+			later.Clear();
 			pendingLoad = null;
 			Time.Reset();
 			Input.Clear();
@@ -96,6 +98,7 @@ namespace UnityEngine
 			foreach (GameObject go in objects.ToArray())
 				if (go.live && go.transform.parent == null)
 					Awaken(go);
+			Destroys(float.NegativeInfinity);
 		}
 
 		internal static void RequestLoad(string scene)
@@ -196,8 +199,26 @@ namespace UnityEngine
 			foreach (MonoBehaviour b in all)
 				if (b.started && Runs(b))
 					Call(b, "LateUpdate");
+			Destroys(Time.time);
+			foreach (Action done in later.ToArray())
+			{
+				later.Remove(done);
+				done();
+			}
+			Input.EndFrame();
+			if (pendingLoad != null)
+			{
+				string scene = pendingLoad;
+				pendingLoad = null;
+				Load(scene);
+			}
+		}
+
+		/// <summary>The destroys due by that time.</summary>
+		static void Destroys(float time)
+		{
 			foreach (KeyValuePair<Object, float> d in destroys.ToArray())
-				if (d.Value <= Time.time)
+				if (d.Value <= time)
 				{
 					destroys.Remove(d);
 					if (d.Key is GameObject)
@@ -208,13 +229,12 @@ namespace UnityEngine
 						((Component)d.Key).gameObject.components.Remove((Component)d.Key);
 					}
 				}
-			Input.EndFrame();
-			if (pendingLoad != null)
-			{
-				string scene = pendingLoad;
-				pendingLoad = null;
-				Load(scene);
-			}
+		}
+
+		/// <summary>Runs the action at the end of this frame, or of the next one between frames.</summary>
+		internal static void Later(Action action)
+		{
+			later.Add(action);
 		}
 
 		static List<MonoBehaviour> Behaviours()

@@ -35,14 +35,21 @@ namespace UnityEngine
 
 	public class CharacterController : Collider
 	{
-		/// <summary>Moves by speed x deltaTime and tells the object what it ran into.</summary>
+		/// <summary>Moves by speed x deltaTime, stopping at the colliders it runs into and telling the object of them.</summary>
 		public bool SimpleMove(Vector3 speed)
 		{
+			Vector3 from = transform.position;
 			transform.position += new Vector3(speed.x, 0, speed.z) * Time.deltaTime;
+			bool blocked = false;
 			foreach (Collider c in Physics.Colliders())
 				if (c.gameObject != gameObject && !c.isTrigger && Overlaps(c))
+				{
+					blocked = true;
 					SendMessage("OnControllerColliderHit", new ControllerColliderHit { collider = c, moveDirection = speed.normalized }, SendMessageOptions.DontRequireReceiver);
-			return true;
+				}
+			if (blocked)
+				transform.position = from;
+			return !blocked;
 		}
 	}
 
