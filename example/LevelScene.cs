@@ -339,7 +339,10 @@ public static class LevelScene
 		return Host.Prefab(go);
 	}
 
-	/// <summary>An inactive trigger that spawns the zombie at its two born poses.</summary>
+	/// <summary>
+	/// An inactive trigger that spawns the zombie at its two born poses, with a loose crate (a
+	/// rigidbody) in the way of the first one, for it to push.
+	/// </summary>
 	static GameObject ZombieTrigger(GameObject parent, Vector3 position, GameObject zombie)
 	{
 		GameObject go = Obj("ZombieTrigger", parent, "Untagged", position);
@@ -347,6 +350,9 @@ public static class LevelScene
 		ZombieTrigger trigger = go.AddComponent<ZombieTrigger>();
 		trigger.zombie = zombie;
 		trigger.zombieBornPoses = Points("ZombieBornPos", go, new[] { Ground(-5, -6), Ground(5, -6) });
+		GameObject crate = Obj("Crate", go, "Untagged", Ground(-2.5f, -3));
+		Col(crate, 0.5f);
+		crate.AddComponent<Rigidbody>();
 		go.SetActive(false);
 		return go;
 	}

@@ -708,8 +708,9 @@ public class Level : MonoBehaviour
 			labelPosNGUI.y = -240 + labelPosNGUI.y * screenHeightR;
 	        showOldTime=0;
 	        isShow=true;
-			// New bar value is the health after this hit; it is shown 0.1 s later in Update.
-			newLife=oldLife-deltaLife;
+			// The enemies pass their health after this hit, which is the new bar value; it is shown
+			// 0.1 s later in Update.
+			newLife=oldLife;
 			theEnemyTransform=theEnemy;
 	}
 	

@@ -11,7 +11,7 @@ using Xunit;
 /// static fields of the scripts and scene builders back at their first values, and the scenes
 /// registered.
 /// </summary>
-public abstract class Fresh
+public abstract class Fresh : IDisposable
 {
 	static List<KeyValuePair<FieldInfo, object>> firstValues;
 
@@ -32,5 +32,11 @@ public abstract class Fresh
 		foreach (KeyValuePair<FieldInfo, object> v in firstValues)
 			v.Key.SetValue(null, v.Value);
 		Scenes.RegisterAll();
+	}
+
+	/// <summary>Every test ends without an exception or a logged error (such as a clip event with no receiver).</summary>
+	public void Dispose()
+	{
+		Assert.DoesNotContain(Host.Lines, l => l.StartsWith("Exception") || l.StartsWith("Error"));
 	}
 }

@@ -9,23 +9,15 @@ using Xunit;
 /// part begin behind LeftControl's package check: the level is built with LeftControl disabled.
 /// The enemy prefabs are tagged "Enemy" here, so that a test can find the spawned ones.
 /// </summary>
-public class LevelTests : Fresh, IDisposable
+public class LevelTests : Fresh
 {
 	public LevelTests()
 	{
 		UnityEngine.Random.seed = 7;
-		LevelScene.withoutPackageCheck = false;
-	}
-
-	/// <summary>Every test ends without an exception or a logged error (such as a clip event with no receiver).</summary>
-	public void Dispose()
-	{
-		LevelScene.withoutPackageCheck = false;
-		Assert.DoesNotContain(Host.Lines, l => l.StartsWith("Exception") || l.StartsWith("Error"));
 	}
 
 	/// <summary>Picks the level as LevelButton does, loads it behind the package check and runs a frame.</summary>
-	static void Play(string scene, int map, int level)
+	internal static void Play(string scene, int map, int level)
 	{
 		MyDefine.mapID = map;
 		MyDefine.nowLevel = level;
@@ -39,12 +31,12 @@ public class LevelTests : Fresh, IDisposable
 		Host.Frame();
 	}
 
-	static GameObject[] Enemies()
+	internal static GameObject[] Enemies()
 	{
 		return GameObject.FindGameObjectsWithTag("Enemy");
 	}
 
-	static GameObject Player()
+	internal static GameObject Player()
 	{
 		return GameObject.FindWithTag("Player");
 	}
@@ -59,13 +51,13 @@ public class LevelTests : Fresh, IDisposable
 		return root.transform.Find(path).GetComponent<UILabel>().text;
 	}
 
-	static void Kill(GameObject enemy, float damage = 500)
+	internal static void Kill(GameObject enemy, float damage = 500)
 	{
 		enemy.SendMessage("ApplyDamage", damage);
 	}
 
 	/// <summary>A tap on the fire button with the camera aimed at the target.</summary>
-	static void Shoot(GameObject target)
+	internal static void Shoot(GameObject target)
 	{
 		Camera.main.transform.LookAt(target.transform);
 		Host.Press("BFire", true);

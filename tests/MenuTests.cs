@@ -5,38 +5,9 @@ using Xunit;
 /// <summary>
 /// The menu jobs M1 to M11, played on the scenes of example/ as a player would, and the rules they rest on.
 /// </summary>
-public class MenuTests : Fresh, IDisposable
+public class MenuTests : Fresh
 {
 	const string Store = "[browser] https://play.google.com/store/apps/details?id=com.dallevex.";
-
-	public MenuTests()
-	{
-		ResetStatics();
-	}
-
-	/// <summary>
-	/// Every test ends without an exception or a logged error (such as a clip event with no receiver).
-	/// </summary>
-	public void Dispose()
-	{
-		LevelScene.withoutPackageCheck = false;
-		ResetStatics();
-		Assert.DoesNotContain(Host.Lines, l => l.StartsWith("Exception") || l.StartsWith("Error"));
-	}
-
-	/// <summary>
-	/// Workaround until Fresh resets the scripts' statics (invoking a type initialiser again does
-	/// nothing, and there is none for fields that start at their default): the ones the menus set,
-	/// before a menu test and after it, for the tests that follow.
-	/// </summary>
-	static void ResetStatics()
-	{
-		PanelMap.on = PanelSetting.on = ShopPanel.on = RankPanel.on = RatePanel.on = PanelExit.on = false;
-		MyDefine.isBackToWelcome = MyDefine.isStoped = false;
-		MyDefine.nowLevel = 6;
-		MyDefine.mapID = 2;
-		MyDefine.volumn = 1;
-	}
 
 	[Fact]
 	public void M1_the_splash_loads_Welcome_when_its_clip_ends()

@@ -63,6 +63,7 @@ namespace UnityEngine
 		public float time;
 		internal bool playing;
 		internal bool fresh;
+		internal float fadingOut = -1;
 
 		public float length { get { return clip.length; } }
 
@@ -94,17 +95,10 @@ namespace UnityEngine
 			get { return states.Find(s => s.name == name); }
 		}
 
-		public bool isPlaying { get { return states.Exists(s => s.playing); } }
-
 		public bool IsPlaying(string name)
 		{
 			AnimationState s = this[name];
 			return s != null && s.playing;
-		}
-
-		public bool Play()
-		{
-			return clip != null && Play(clip.name);
 		}
 
 		public bool Play(string animation)
@@ -124,24 +118,44 @@ namespace UnityEngine
 			foreach (AnimationState s in states)
 				if (s != state && (mode == PlayMode.StopAll || s.layer == state.layer))
 					s.playing = false;
+			Start(state);
+			return true;
+		}
+
+		/// <summary>Plays the state from its beginning unless it is playing already (or still fading out).</summary>
+		void Start(AnimationState state)
+		{
 			if (!state.playing)
 			{
 				state.playing = true;
 				state.fresh = true;
 				state.time = 0;
 			}
+			state.fadingOut = -1;
 			autoPlayed = true;
-			return true;
 		}
 
 		public void CrossFade(string animation)
 		{
-			Play(animation);
+			CrossFade(animation, 0.3f);
 		}
 
+		/// <summary>
+		/// Fades the clip in over fadeLength seconds: the others of its layer fade out, playing on
+		/// (their time running) until the fade ends, as in Unity.
+		/// </summary>
 		public void CrossFade(string animation, float fadeLength)
 		{
-			Play(animation);
+			AnimationState state = this[animation];
+			if (state == null)
+			{
+				Play(animation);
+				return;
+			}
+			foreach (AnimationState s in states)
+				if (s != state && s.layer == state.layer && s.playing && s.fadingOut < 0)
+					s.fadingOut = fadeLength;
+			Start(state);
 		}
 
 		public void Stop()
@@ -150,6 +164,7 @@ namespace UnityEngine
 			{
 				s.playing = false;
 				s.time = 0;
+				s.fadingOut = -1;
 			}
 		}
 
@@ -165,6 +180,16 @@ namespace UnityEngine
 			{
 				if (!s.playing)
 					continue;
+				if (s.fadingOut >= 0)
+				{
+					s.fadingOut -= dt;
+					if (s.fadingOut <= 0)
+					{
+						s.playing = false;
+						s.fadingOut = -1;
+						continue;
+					}
+				}
 				WrapMode wrap = s.wrapMode != WrapMode.Default ? s.wrapMode : wrapMode != WrapMode.Default ? wrapMode : WrapMode.Once;
 				float from = s.time;
 				bool fresh = s.fresh;
@@ -301,12 +326,6 @@ namespace UnityEngine
 				if (b.Key == name && target != null && Current != target)
 					Enter(target);
 			}
-		}
-
-		public bool GetBool(string name)
-		{
-			bool v;
-			return bools.TryGetValue(name, out v) && v;
 		}
 
 		public void SetFloat(string name, float value)

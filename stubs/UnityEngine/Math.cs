@@ -26,11 +26,6 @@ namespace UnityEngine
 		{
 			return new Vector3(v.x, v.y, 0);
 		}
-
-		public static implicit operator Vector2(Vector3 v)
-		{
-			return new Vector2(v.x, v.y);
-		}
 	}
 
 	public struct Vector3
@@ -147,7 +142,6 @@ namespace UnityEngine
 				float roll = (float)(Math.Atan2(-Vector3.Dot(u, rightNoRoll), Vector3.Dot(u, upNoRoll)) * 180 / Math.PI);
 				return new Vector3(Wrap(pitch), Wrap(yaw), Wrap(roll));
 			}
-			set { this = Euler(value); }
 		}
 
 		static float Wrap(float a)
@@ -238,11 +232,6 @@ namespace UnityEngine
 		public static Color black { get { return new Color(0, 0, 0, 1); } }
 		public static Color green { get { return new Color(0, 1, 0, 1); } }
 		public static Color red { get { return new Color(1, 0, 0, 1); } }
-
-		public override string ToString()
-		{
-			return string.Format("RGBA({0:F3}, {1:F3}, {2:F3}, {3:F3})", r, g, b, a);
-		}
 	}
 
 	public static class Mathf
