@@ -65,8 +65,6 @@ namespace UnityEngine
 		internal bool fresh;
 		internal float fadingOut = -1;
 
-		public float length { get { return clip.length; } }
-
 		public float normalizedTime
 		{
 			get { return clip.length > 0 ? time / clip.length : 1; }
