@@ -102,10 +102,9 @@ namespace GoogleMobileAds.Api
 		}
 	}
 
-	/// <summary>Shown once: Show uses the loaded ad up.</summary>
-	public class InterstitialAd
+	/// <summary>An ad shown once: it arrives at the end of the frame it is asked for in, and Show uses it up.</summary>
+	public abstract class FullScreenAd
 	{
-		readonly string unit;
 		bool loaded;
 		public event EventHandler<EventArgs> OnAdLoaded;
 		public event EventHandler<AdFailedToLoadEventArgs> OnAdFailedToLoad;
@@ -113,13 +112,9 @@ namespace GoogleMobileAds.Api
 		public event EventHandler<EventArgs> OnAdClosed;
 		public event EventHandler<EventArgs> OnAdLeavingApplication;
 
-		public InterstitialAd(string adUnitId)
-		{
-			unit = adUnitId;
-		}
+		protected abstract string Kind { get; }
 
-		/// <summary>The ad arrives at the end of the frame.</summary>
-		public void LoadAd(AdRequest request)
+		protected void Load()
 		{
 			Host.Later(() =>
 			{
@@ -141,21 +136,32 @@ namespace GoogleMobileAds.Api
 			loaded = false;
 			if (OnAdOpening != null)
 				OnAdOpening(this, EventArgs.Empty);
-			Host.Write("[ad] interstitial " + unit + " shown");
+			Host.Write("[ad] " + Kind + " shown");
 		}
 	}
 
-	public class RewardBasedVideoAd
+	public class InterstitialAd : FullScreenAd
+	{
+		readonly string unit;
+
+		public InterstitialAd(string adUnitId)
+		{
+			unit = adUnitId;
+		}
+
+		protected override string Kind { get { return "interstitial " + unit; } }
+
+		public void LoadAd(AdRequest request)
+		{
+			Load();
+		}
+	}
+
+	public class RewardBasedVideoAd : FullScreenAd
 	{
 		static RewardBasedVideoAd instance = new RewardBasedVideoAd();
-		bool loaded;
-		public event EventHandler<EventArgs> OnAdLoaded;
-		public event EventHandler<AdFailedToLoadEventArgs> OnAdFailedToLoad;
-		public event EventHandler<EventArgs> OnAdOpening;
 		public event EventHandler<EventArgs> OnAdStarted;
 		public event EventHandler<Reward> OnAdRewarded;
-		public event EventHandler<EventArgs> OnAdClosed;
-		public event EventHandler<EventArgs> OnAdLeavingApplication;
 
 		static RewardBasedVideoAd()
 		{
@@ -164,26 +170,11 @@ namespace GoogleMobileAds.Api
 
 		public static RewardBasedVideoAd Instance { get { return instance; } }
 
+		protected override string Kind { get { return "reward video"; } }
+
 		public void LoadAd(AdRequest request, string adUnitId)
 		{
-			loaded = true;
-			if (OnAdLoaded != null)
-				OnAdLoaded(this, EventArgs.Empty);
-		}
-
-		public bool IsLoaded()
-		{
-			return loaded;
-		}
-
-		public void Show()
-		{
-			if (!loaded)
-				return;
-			loaded = false;
-			if (OnAdOpening != null)
-				OnAdOpening(this, EventArgs.Empty);
-			Host.Write("[ad] reward video shown");
+			Load();
 		}
 	}
 }

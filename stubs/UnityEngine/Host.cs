@@ -32,7 +32,7 @@ namespace UnityEngine
 		public static bool QuitRequested { get; internal set; }
 
 		/// <summary>Resets the stand-ins' own state (ads, sign-in, store caches).</summary>
-		public static event Action Resetting;
+		internal static event Action Resetting;
 
 		internal static void Write(string line)
 		{
@@ -405,8 +405,8 @@ namespace UnityEngine
 
 	public static class Screen
 	{
-		public static int width = 800;
-		public static int height = 480;
+		public static int width { get; internal set; } = 800;
+		public static int height { get; internal set; } = 480;
 	}
 
 	public static class Application
