@@ -277,8 +277,6 @@ namespace UnityEngine
 	{
 		public AnimatorController controller;
 		[NonSerialized]
-		Dictionary<string, bool> bools = new Dictionary<string, bool>();
-		[NonSerialized]
 		Dictionary<string, float> floats = new Dictionary<string, float>();
 		[NonSerialized]
 		AnimatorController.State current;
@@ -315,7 +313,6 @@ namespace UnityEngine
 
 		public void SetBool(string name, bool value)
 		{
-			bools[name] = value;
 			if (!value || controller == null)
 				return;
 			foreach (KeyValuePair<string, string> b in controller.boolStates)

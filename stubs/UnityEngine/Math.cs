@@ -16,10 +16,7 @@ namespace UnityEngine
 
 		public static float Angle(Vector2 from, Vector2 to)
 		{
-			float d = (float)Math.Sqrt((from.x * from.x + from.y * from.y) * (to.x * to.x + to.y * to.y));
-			if (d < 1e-15f)
-				return 0;
-			return (float)(Math.Acos(Mathf.Clamp((from.x * to.x + from.y * to.y) / d, -1, 1)) * 180 / Math.PI);
+			return Vector3.Angle(from, to);
 		}
 
 		public static implicit operator Vector3(Vector2 v)
