@@ -83,17 +83,16 @@ public static class LevelScene
 		cam.AddComponent<Camera>();
 		cam.AddComponent<CameraKick>().playerObj = player;
 		GameObject weapons = Obj("Weapons", cam);
-		GameObject gun = Obj("Pistol", weapons);
-		WeaponBehavior weapon = gun.AddComponent<WeaponBehavior>();
-		weapon.theCrosshair = crosshair;
-		weapon.fireInput = fire;
-		weapon.hitMask = ~(1 << playerLayer);
-		// The pick-ups' guns (weaponOrder 1 and 2) are not held yet: inactive, so they never fire.
-		GameObject[] order = { gun, Obj("AK47", weapons), Obj("ShotGun", weapons) };
-		for (int i = 1; i < order.Length; i++)
+		GameObject[] order = { Obj("Pistol", weapons), Obj("AK47", weapons), Obj("ShotGun", weapons) };
+		for (int i = 0; i < order.Length; i++)
 		{
-			order[i].AddComponent<WeaponBehavior>().haveWeapon = false;
-			order[i].SetActive(false);
+			WeaponBehavior weapon = order[i].AddComponent<WeaponBehavior>();
+			weapon.theCrosshair = crosshair;
+			weapon.fireInput = fire;
+			weapon.hitMask = ~(1 << playerLayer);
+			// The pick-ups' guns (weaponOrder 1 and 2) are not held yet: inactive, so they never fire.
+			weapon.haveWeapon = i == 0;
+			order[i].SetActive(i == 0);
 		}
 		weapons.AddComponent<PlayerWeapons>().weaponOrder = order;
 

@@ -66,6 +66,19 @@ public class LevelTests : Fresh
 		Host.Frame();
 	}
 
+	/// <summary>Looks at a gun pick-up within reach, its reticle showing, and presses and releases Use.</summary>
+	static PlayerWeapons PickUp(GameObject gun)
+	{
+		Camera.main.transform.LookAt(gun.transform);
+		Host.Run(0.5f);
+		Assert.NotNull(GameObject.Find("PickUpReticle"));
+		Host.Press("BUse", true);
+		Host.Frame();
+		Host.Press("BUse", false);
+		Host.Frame();
+		return Player().GetComponent<FPSPlayer>().weaponObj.GetComponent<PlayerWeapons>();
+	}
+
 	/// <summary>Dust2 level 1 until its last wave, then every enemy killed: the level is won.</summary>
 	static void Win()
 	{
@@ -169,12 +182,14 @@ public class LevelTests : Fresh
 		Assert.True(crosshair.enabled);
 
 		GameObject gun = GameObject.FindGameObjectsWithTag("Usable").First(g => Vector3.Distance(g.transform.position, cam.position) < 2.5f);
-		cam.LookAt(gun.transform);
-		Host.Run(0.2f);
-		Assert.NotNull(GameObject.Find("PickUpReticle"));
-		Host.Press("BUse", true);
-		Host.Frame();
-		Assert.True(Player().GetComponent<FPSRigidBodyWalker>().cancelSprint);
+		PlayerWeapons weaps = PickUp(gun);
+		Assert.True(weaps.weaponOrder[weaps.currentWeapon].activeSelf);
+		Assert.NotEqual(0, weaps.currentWeapon);
+		Assert.False(weaps.weaponOrder[0].activeSelf);
+		Assert.True(gun == null);
+		Host.Run(0.5f);
+		Shoot(Enemies()[0]);
+		Assert.True(GameObject.Find("Foreground").GetComponent<UISprite>().enabled);
 
 		Level before = Level.theLevel;
 		Host.Key(KeyCode.R);
@@ -182,6 +197,22 @@ public class LevelTests : Fresh
 		Assert.NotSame(before, Level.theLevel);
 		Player().SendMessage("ApplyDamage", 1000f);
 		Assert.Equal("MISSION  FAILED", Text(GameObject.Find("FailPanel(Clone)"), "OverPanelAni/Title"));
+	}
+
+	[Fact]
+	public void Rule_a_gun_picked_up_at_maxWeapons_takes_the_place_of_the_gun_in_hand()
+	{
+		Play("Dust2", 1, 1);
+		GameObject[] guns = GameObject.FindGameObjectsWithTag("Usable");
+		int first = guns[0].GetComponent<WeaponPickup>().weaponNumber;
+		int second = guns[1].GetComponent<WeaponPickup>().weaponNumber;
+		Assert.NotEqual(first, second);
+		PickUp(guns[0]);
+		Player().transform.position = guns[1].transform.position + new Vector3(0, 0, 2);
+		PlayerWeapons weaps = PickUp(guns[1]);
+		Assert.Equal(weaps.maxWeapons, weaps.totalWeapons);
+		Assert.Equal(second, weaps.currentWeapon);
+		Assert.Equal(new[] { true, false, true }, new[] { 0, first, second }.Select(i => weaps.weaponOrder[i].GetComponent<WeaponBehavior>().haveWeapon));
 	}
 
 	[Fact]

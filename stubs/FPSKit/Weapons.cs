@@ -1,5 +1,5 @@
 // Stand-in for the FPS controller kit's weapons and pick-ups: the fields that the game's FPSPlayer
-// reads and the scenes set, and the gun itself. A plain stand-in for the kit.
+// reads and the scenes set, the gun itself and the gun pick-up. A plain stand-in for the kit.
 using UnityEngine;
 
 public class PlayerWeapons : MonoBehaviour
@@ -51,6 +51,30 @@ public class WeaponPickup : MonoBehaviour
 	public int weaponNumber;
 	public Texture2D weaponPickupReticle;
 	public bool removeOnUse = true;
+
+	/// <summary>
+	/// Sent by FPSPlayer on Use: the player's gun weaponNumber becomes had, in place of the gun in
+	/// hand when it has maxWeapons already, and is the one held.
+	/// </summary>
+	void PickUpItem()
+	{
+		PlayerWeapons weaps = GameObject.FindWithTag("Player").GetComponent<FPSPlayer>().weaponObj.GetComponent<PlayerWeapons>();
+		GameObject held = weaps.weaponOrder[weaps.currentWeapon];
+		WeaponBehavior weap = weaps.weaponOrder[weaponNumber].GetComponent<WeaponBehavior>();
+		if (!weap.haveWeapon && weap.addsToTotalWeaps)
+		{
+			if (weaps.totalWeapons == weaps.maxWeapons)
+				held.GetComponent<WeaponBehavior>().haveWeapon = false;
+			else
+				weaps.totalWeapons++;
+		}
+		weap.haveWeapon = true;
+		held.SetActive(false);
+		weap.gameObject.SetActive(true);
+		weaps.currentWeapon = weaponNumber;
+		if (removeOnUse)
+			Destroy(gameObject);
+	}
 }
 
 public class HealthPickup : MonoBehaviour
