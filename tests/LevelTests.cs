@@ -187,7 +187,6 @@ public class LevelTests : Fresh
 		Assert.NotEqual(0, weaps.currentWeapon);
 		Assert.False(weaps.weaponOrder[0].activeSelf);
 		Assert.True(gun == null);
-		Host.Run(0.5f);
 		Shoot(Enemies()[0]);
 		Assert.True(GameObject.Find("Foreground").GetComponent<UISprite>().enabled);
 
