@@ -238,8 +238,8 @@ public class EnemyPerson : MonoBehaviour
 				mAnimator.SetFloat("speed",0.4f);
 				mAnimator.Play(Animator.StringToHash("Base Layer.run"));
 				bFindFirst = false;
-				// This gives 0.5 to 2 seconds of strafing. After halving, jumpTimeDelay is
-				// compared against theEnemyTime, which is already past findPlayerTime.
+				// This gives 0.5 to 2 seconds of strafing. After halving, jumpTimeDelay is the
+				// length of each of its two turning halves.
 				jumpTimeDelay = Random.Range(1,5) * 0.5f;
 				jumpTime = findPlayerTime + jumpTimeDelay;
 				jumpTimeDelay/=2;
@@ -284,15 +284,15 @@ public class EnemyPerson : MonoBehaviour
 				// second half.
 				standCrouchTime = jumpTime + standTimeDelay * 0.5f;				
 			}
-			else if(theEnemyTime < jumpTimeDelay)
+			else if(theEnemyTime < jumpTime - jumpTimeDelay)
 			{
 				mTransform.Rotate(0,120f * Time.deltaTime,0);
-				mTransform.Translate(mTransform.forward * 5f * Time.deltaTime);
+				mTransform.Translate(Vector3.forward * 5f * Time.deltaTime);
 			}
 			else
 			{
 				mTransform.Rotate(0,-120f * Time.deltaTime,0);
-				mTransform.Translate(mTransform.forward * 6f * Time.deltaTime);
+				mTransform.Translate(Vector3.forward * 6f * Time.deltaTime);
 			}
 		}
 		else if(theEnemyTime < standTime)
@@ -469,7 +469,10 @@ public class EnemyPerson : MonoBehaviour
 		float speed = mRotSpeed * Time.deltaTime;
 		if((vec1.y - targetAngle) < 0.1 && 
 		   (vec1.y - targetAngle) > -0.1)
+		{
+			mTransform.eulerAngles = new Vector3(0,vec1.y,0);
 			return;
+		}
 		float newAngle = Mathf.MoveTowardsAngle(vec1.y,targetAngle,speed);
 		mTransform.eulerAngles = new Vector3(0,newAngle,0);
 	}

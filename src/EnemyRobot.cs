@@ -151,7 +151,7 @@ public class EnemyRobot : MonoBehaviour {
 			}
 			else
 			{
-				if(dis <= (mAgent.stoppingDistance + 1))
+				if(Vector3.Distance(mTransform.position,theOther.position) <= (mAgent.stoppingDistance + 1))
 				{
 					// Arriving at the waypoint skips the rest of the travel phase.
 					theEnemyTime = findOtherTime;
@@ -204,10 +204,10 @@ public class EnemyRobot : MonoBehaviour {
 			// overriding the walk crossfades below.
 			if(dis < 10)
 			{
-				mAnimation.Play("walk", PlayMode.StopAll);
+				mAnimation.Play("walk", PlayMode.StopSameLayer);
 			}
 			else
-				mAnimation.Play("run", PlayMode.StopAll);
+				mAnimation.Play("run", PlayMode.StopSameLayer);
 			
 			if(bFindFirst)
 			{
@@ -245,20 +245,20 @@ public class EnemyRobot : MonoBehaviour {
 		{
 			if(bJumpFirst)
 			{
-				mAnimation.Play("run", PlayMode.StopAll);
+				mAnimation.Play("run", PlayMode.StopSameLayer);
 				bJumpFirst = false;
 				standTime = jumpTime + standTimeDelay;
 				standCrouchTime = jumpTime + standTimeDelay * 0.5f;
 			}
-			else if(theEnemyTime < jumpTimeDelay)
+			else if(theEnemyTime < jumpTime - jumpTimeDelay)
 			{
 				mTransform.Rotate(0,120f * Time.deltaTime,0);
-				mTransform.Translate(mTransform.forward * 5f * Time.deltaTime);
+				mTransform.Translate(Vector3.forward * 5f * Time.deltaTime);
 			}
 			else
 			{
 				mTransform.Rotate(0,-120f * Time.deltaTime,0);
-				mTransform.Translate(mTransform.forward * 6f * Time.deltaTime);
+				mTransform.Translate(Vector3.forward * 6f * Time.deltaTime);
 			}
 		}
 		else if(theEnemyTime < standTime)
@@ -396,6 +396,7 @@ public class EnemyRobot : MonoBehaviour {
 			// Once facing the player, the robot returns to idle instead of the walk played while
 			// turning.
 			mAnimation.CrossFade("idle");
+			mTransform.eulerAngles = new Vector3(0,vec1.y,0);
 			return;
 		}
 		float newAngle = Mathf.MoveTowardsAngle(vec1.y,targetAngle,speed);

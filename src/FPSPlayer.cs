@@ -710,7 +710,7 @@ public class FPSPlayer : MonoBehaviour
                 mainCamTransform.localRotation = Quaternion.Slerp(mainCamTransform.localRotation, fromRot, screenKickAmt);
 
                 // Die runs after the shake, so the killing hit still jolts the camera.
-                if (hitPoints <= 0)
+                if (hitPoints < 1)
                 { Die(); }
 
         }//ApplyDamage

@@ -79,7 +79,7 @@ public class GoogleMobileAdsDemoScript : MonoBehaviour
 		// Called when a banner ad request completes with an error.
 		bannerView.OnAdFailedToLoad += this.HandleAdFailedToLoad;
 		// Called when an ad request loaded an ad and it's about to be presented to the user.
-		bannerView.OnAdLoaded += this.HandleAdOpened;
+		bannerView.OnAdOpening += this.HandleAdOpened;
 		// Called when the user returned from the app after an ad click.
 		bannerView.OnAdClosed += this.HandleAdClosed;
 		// Called when an ad request caused the user to leave the application.

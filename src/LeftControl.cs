@@ -139,7 +139,7 @@ public class LeftControl : MonoBehaviour
 				theTouch=Input.touches[i];
 				pos=theTouch.position;
 				
-				if(pos.x<screenWidth&&pos.y<top)
+				if((pos.x<screenWidth&&pos.y<top)||theTouch.phase==TouchPhase.Ended||theTouch.phase==TouchPhase.Canceled)
 				if(theTouch.fingerId==fingerID)
 				{
 					if(theTouch.phase==TouchPhase.Moved)
@@ -182,9 +182,8 @@ public class LeftControl : MonoBehaviour
 						horizontal.axis=offH*sensitivetyH;
 						vetical.axis=offV*sensitivetyV;
 					}
-					// A release is only seen when it happens inside the left zone, because of the
-					// bounds check above.
-					if(theTouch.phase==TouchPhase.Ended)
+					// A release, or a cancelled touch, is seen wherever it happens.
+					if(theTouch.phase==TouchPhase.Ended||theTouch.phase==TouchPhase.Canceled)
 					{
 						beginTouch=false;
 						

@@ -432,9 +432,7 @@ public class Level : MonoBehaviour
 						isEnemyAllAppear=true;
 					}
 				}
-				// Unlike map 2, this wave has no time condition, so on levels above 40 it spawns
-				// on the first frame the guide allows.
-				if(nowLevel>40 && (!isNighTwo))
+				if(nowLevel>40 && Time.time-beginTime>45 && (!isNighTwo))
 				{
 					GenerateAEnemyMap1(20);
 					GenerateAEnemyMap1(20);

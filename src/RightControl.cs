@@ -170,7 +170,7 @@ public class RightControl : MonoBehaviour
 										showGuide=false;
 									}
 							}
-					}else if(theTouch.phase==TouchPhase.Ended)
+					}else if(theTouch.phase==TouchPhase.Ended||theTouch.phase==TouchPhase.Canceled)
 					{
 						beginTouch=false;
 						horizontal.axis=0;

@@ -366,12 +366,12 @@ public class Zombie : MonoBehaviour {
 		float speedSelf = Vector3.Dot (direction1, direction.normalized) ;
 		speedSelf = Mathf.Clamp01(speedSelf);
 		
-		direction = direction1 * speedAmt * speedSelf;
+		direction = direction1 * speed * speedAmt * speedSelf;
 		
 		//移动僵尸到自己现在的攻击目标
 		GetComponent<CharacterController>().SimpleMove(direction);
 
-		SetSpeed(speedAmt * speedSelf);
+		SetSpeed(speed * speedAmt * speedSelf);
 	}
 	
 	
@@ -484,8 +484,8 @@ public class Zombie : MonoBehaviour {
 			}
 				
 			
-			Destroy(transform.gameObject); //把僵尸完全删除，只出现尸骨
 		}
+		Destroy(transform.gameObject); //把僵尸完全删除，只出现尸骨
 	}
 
 

@@ -219,8 +219,8 @@ public class ZombieCanWalk : MonoBehaviour
 			if (animateID == 4)
 			{
 				mAnimator.SetBool("shoot", false);
+				shootOn = false;
 			}
-			shootOn = false;
 		}
 
 		// After death only the die bools are cleared once their state plays, so the death clip is

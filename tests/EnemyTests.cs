@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -150,6 +151,13 @@ public class EnemyTests : Fresh
 		Vector3 crateAt = crate.position;
 		player.position = trigger.position;
 
+		// Facing the player, it walks at its level's speed: 1.4 + 0.1 x 3 = 1.7 a second.
+		Host.Run(1.5f);
+		Transform first = LevelTests.Enemies().First(e => e.GetComponent<Zombie>() != null).transform;
+		Vector3 from = first.position;
+		Host.Frame();
+		Assert.Equal(1.7f * Time.deltaTime, Vector3.Distance(from, first.position), 3);
+
 		// The trigger's zombie walks up, pushing the crate on its way, and strikes within 1.7 (Fire,
 		// 6.8 at level 3); one shot kills it for 50 and leaves its body.
 		GameObject zombie = Striker(5 + 3 * 0.6f, Near<Zombie>(1.7f));
@@ -159,10 +167,14 @@ public class EnemyTests : Fresh
 		Assert.Equal(50, Level.scoreInThisLevel);
 		Assert.Equal("+50$", Text("l2"));
 		Assert.True(Vector3.Distance(at, GameObject.Find("Body(Clone)").transform.position) < 0.1f);
+		// One with no dead replacement to leave goes all the same.
 		foreach (GameObject other in LevelTests.Enemies().Where(e => e.GetComponent<Zombie>() != null))
 		{
+			other.GetComponent<Zombie>().deadReplacement = null;
 			LevelTests.Kill(other);
 		}
+		Host.Frame();
+		Assert.DoesNotContain(LevelTests.Enemies(), e => e.GetComponent<Zombie>() != null);
 
 		// A walking zombie of the level's waves chases the player and strikes (ShootTrue, 7 at level
 		// 3); shot, it dies for 100 and its body goes after 5 s.
@@ -174,6 +186,55 @@ public class EnemyTests : Fresh
 		Assert.Equal("+100$", Text("l1"));
 		Host.Run(5);
 		Assert.False(walker);
+	}
+
+	[Fact]
+	public void Rule_a_soldier_strafes_turning_one_way_then_back_moving_forward_and_stays_upright()
+	{
+		// The player stands 2 higher than the soldiers.
+		LevelTests.Play("Dust2", 1, 1);
+		LevelTests.Player().transform.position = new Vector3(0, 2, 0);
+		Transform soldier = LevelTests.Enemies().First(e => e.GetComponent<EnemyPerson>() != null).transform;
+		List<int> halves = new List<int>();
+		while (Time.time < 13)
+		{
+			Vector3 at = soldier.position;
+			float yaw = soldier.eulerAngles.y;
+			Host.Frame();
+			Assert.Equal(0, Mathf.DeltaAngle(0, soldier.eulerAngles.x), 2);
+
+			// The strafe turns 120 degrees a second, first to the right at 5 a second, then to the
+			// left at 6, each step along the way it faces.
+			float turn = Mathf.DeltaAngle(yaw, soldier.eulerAngles.y);
+			if (Math.Abs(Math.Abs(turn) - 4) < 0.01f)
+			{
+				Vector3 step = soldier.forward * (turn > 0 ? 5 : 6) * Time.deltaTime;
+				Assert.True(Vector3.Distance(at + step, soldier.position) < 0.001f);
+				if (halves.Count == 0 || halves.Last() != Math.Sign(turn))
+				{
+					halves.Add(Math.Sign(turn));
+				}
+			}
+		}
+		Assert.Equal(new[] { 1, -1 }, halves);
+	}
+
+	[Fact]
+	public void Rule_a_robot_that_shoots_while_it_chases_fires_its_whole_shot()
+	{
+		// A shot that a robot begins on the move, in its chase, plays on to its muzzle flash at 0.2 s.
+		LevelTests.Play("Dust2", 1, 1);
+		Func<GameObject, bool> shooting = e => e && e.GetComponent<EnemyRobot>() != null && e.GetComponent<Animation>().IsPlaying("shoot");
+		GameObject robot = null;
+		while (robot == null && Time.time < 20)
+		{
+			GameObject[] enemies = LevelTests.Enemies().Where(e => !shooting(e)).ToArray();
+			Vector3[] at = enemies.Select(e => e.transform.position).ToArray();
+			Host.Frame();
+			robot = enemies.Where((e, i) => shooting(e) && Vector3.Distance(e.transform.position, at[i]) > 0).FirstOrDefault();
+		}
+		Assert.NotNull(robot);
+		RunUntil(() => robot.transform.Find("shootEffect").GetComponent<MeshRenderer>().enabled, 0.25f);
 	}
 
 	[Fact]

@@ -141,6 +141,11 @@ public class LevelTests : Fresh
 		Assert.Equal(new[] { 6, 6, 15 }, spawnSeconds);
 		Assert.True(Level.theLevel.isEnemyAllAppear);
 		Assert.Contains(seen, e => e.GetComponent<ZombieCanWalk>() != null);
+
+		// On Dust2 above level 40 the first frame has the first wave alone; the last waits its time.
+		Play("Dust2", 1, 41);
+		Assert.Equal(3, Enemies().Length);
+		Assert.False(Level.theLevel.isEnemyAllAppear);
 	}
 
 	[Fact]
@@ -194,7 +199,8 @@ public class LevelTests : Fresh
 		Host.Key(KeyCode.R);
 		Host.Run(2.2f);
 		Assert.NotSame(before, Level.theLevel);
-		Player().SendMessage("ApplyDamage", 1000f);
+		// A hit that leaves half a point kills.
+		Player().SendMessage("ApplyDamage", 99.5f);
 		Assert.Equal("MISSION  FAILED", Text(GameObject.Find("FailPanel(Clone)"), "OverPanelAni/Title"));
 	}
 

@@ -66,6 +66,7 @@ namespace GoogleMobileAds.Api
 		readonly string unit;
 		public event EventHandler<EventArgs> OnAdLoaded;
 		public event EventHandler<AdFailedToLoadEventArgs> OnAdFailedToLoad;
+		public event EventHandler<EventArgs> OnAdOpening;
 		public event EventHandler<EventArgs> OnAdClosed;
 		public event EventHandler<EventArgs> OnAdLeavingApplication;
 
@@ -83,9 +84,12 @@ namespace GoogleMobileAds.Api
 				OnAdLoaded(this, EventArgs.Empty);
 		}
 
+		/// <summary>The banner is presented: OnAdOpening, as a full-screen ad's Show raises it.</summary>
 		public void Show()
 		{
 			Showing = true;
+			if (OnAdOpening != null)
+				OnAdOpening(this, EventArgs.Empty);
 			Host.Write("[ad] banner " + unit + " shown");
 		}
 
