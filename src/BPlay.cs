@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.UI;
 
 /// <summary>
 /// Runs on the welcome scene; the map panel and rate prompts only appear when returning from a

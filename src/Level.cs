@@ -1,7 +1,4 @@
-using System;
-using System.Runtime;
 using UnityEngine;
-using Random = UnityEngine.Random;
 
 /// <summary>
 /// Drives one level: spawns waves, runs the countdown, tracks score and health, and shows the win

@@ -79,7 +79,3 @@ namespace UnityEngine.SocialPlatforms
 		void Authenticate(Action<bool> callback);
 	}
 }
-
-namespace UnityEngine.UI
-{
-}
