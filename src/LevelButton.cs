@@ -46,7 +46,7 @@ public class LevelButton : MonoBehaviour {
 		if(myLevel > topLevel)
 			return;
 
-		UnityEngine.GameObject.Find("Loading").GetComponent<UILabel>().enabled = true;
+		GameObject.Find("Loading").GetComponent<UILabel>().enabled = true;
 
 		MyDefine.nowLevel = myLevel;
 		if(MyDefine.mapID == 1)
@@ -60,7 +60,7 @@ public class LevelButton : MonoBehaviour {
 
 		// Set after LoadLevel is requested; the scene switches at the end of the frame, so these
 		// still apply.
-		MyDefine.isBackToWelcome = true;;
+		MyDefine.isBackToWelcome = true;
 
 		PanelMap.on = false;
 	}

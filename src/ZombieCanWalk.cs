@@ -454,12 +454,12 @@ public class ZombieCanWalk : MonoBehaviour
 	/// </summary>
 	private void RotateTo()
 	{
-		Vector3 vector3 = this.mTransform.eulerAngles;
-		this.mTransform.LookAt(this.thePlayerTransform);
-		float y = this.mTransform.eulerAngles.y;
-		float num2 = this.mRotSpeed * Time.deltaTime;
-		float y2 = Mathf.MoveTowardsAngle(vector3.y, y, num2);
-		this.mTransform.eulerAngles = new Vector3(0f, y2, 0f);
+		Vector3 vec1 = mTransform.eulerAngles;
+		mTransform.LookAt(thePlayerTransform);
+		float targetAngle = mTransform.eulerAngles.y;
+		float speed = mRotSpeed * Time.deltaTime;
+		float newAngle = Mathf.MoveTowardsAngle(vec1.y, targetAngle, speed);
+		mTransform.eulerAngles = new Vector3(0f, newAngle, 0f);
 	}
 
 	/// <summary>
@@ -522,7 +522,7 @@ public class ZombieCanWalk : MonoBehaviour
 		}
 
 
-		if(UnityEngine.Random.Range(0, 2) == 1)
+		if(Random.Range(0, 2) == 1)
 		{
 			mAnimator.SetBool ("dieA", true);
 		}
@@ -539,7 +539,7 @@ public class ZombieCanWalk : MonoBehaviour
 		mAgent.Stop();
 
 		// The 5 second delay gives the death animation time to play.
-		Destroy(this.gameObject, 5.0f);
+		Destroy(gameObject, 5.0f);
 		// The level ends only when every enemy type's counter is at zero and all enemies have
 		// already appeared.
 		if (enemyNumNow <= 0 && EnemyPerson.enemyNumNow <= 0 && EnemyRobot.enemyNumNow <= 0)
