@@ -371,8 +371,7 @@ public class EnemyRobot : MonoBehaviour {
 		Vector2 vec1 = new Vector2(theTarget1Transfrom.position.x - mTransform.position.x,theTarget1Transfrom.position.z - mTransform.position.z);
 		Vector2 vec2 = new Vector2(mTransform.forward.x,mTransform.forward.z);
 		float angle = Vector2.Angle(vec1,vec2);
-		float tempDis = dis;
-		if(tempDis < viewRange &&
+		if(dis < viewRange &&
 		   Mathf.Abs(angle) < (viewAngle / 2) && !Physics.Linecast(mTransform.position, thePlayerTransform.position, blocksVision))
 		{
 			temp = true;
@@ -421,7 +420,7 @@ public class EnemyRobot : MonoBehaviour {
 		{
 			gameObject.audio.PlayOneShot(hitSound);
 		}
-		theLevel.SetEnemyLifeBar(((float)life)/ ((float)fullLife) ,damage / ((float)fullLife),theLifeBarPosTransform);
+		theLevel.SetEnemyLifeBar(life / fullLife ,damage / fullLife,theLifeBarPosTransform);
 		if (life <= 0)
 			Die(damage);
 	}

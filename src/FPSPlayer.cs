@@ -168,7 +168,7 @@ public class FPSPlayer : MonoBehaviour
                 AudioSource[] audios = GetComponents<AudioSource>();
                 // This assumes at least one AudioSource sits on this object. The first one plays
                 // the bullet time sounds.
-                AudioSource snd0 = (AudioSource)audios[0];
+                AudioSource snd0 = audios[0];
 
                 //Pause GAME
                 if (Input.GetKeyDown(pauseGame))

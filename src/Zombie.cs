@@ -416,7 +416,7 @@ public class Zombie : MonoBehaviour {
 		}
 
 		// The bar shows the remaining fraction and this hit's fraction of fullLife.
-		Level.theLevel.SetEnemyLifeBar(life*1f/fullLife, damage/fullLife , theLifeBarPosTransform);	//生成在僵尸身上的血条位置
+		Level.theLevel.SetEnemyLifeBar(life/fullLife, damage/fullLife , theLifeBarPosTransform);	//生成在僵尸身上的血条位置
 
 		if (life <= 0)
 		{
@@ -554,7 +554,7 @@ public class Zombie : MonoBehaviour {
 
 	void ShowScore(string name)  //显示一个射击敌人得分或者射击时得分弹头
 	{
-		ScoreLabel.theScoreLabel.Show(myTransform.position+ new Vector3(0,1,0)*1f, name);
+		ScoreLabel.theScoreLabel.Show(myTransform.position+ new Vector3(0,1,0), name);
 		
 	}
 

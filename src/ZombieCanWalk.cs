@@ -439,7 +439,7 @@ public class ZombieCanWalk : MonoBehaviour
 		{
 			gameObject.audio.PlayOneShot (hitSound);
 		}
-		theLevel.SetEnemyLifeBar(life*1f/fullLife, damage/fullLife , theLifeBarPosTransform);	//生成在敌人身上的血条位置
+		theLevel.SetEnemyLifeBar(life/fullLife, damage/fullLife , theLifeBarPosTransform);	//生成在敌人身上的血条位置
 		if (life <= 0)
 		{
 			Die(damage);
@@ -558,7 +558,7 @@ public class ZombieCanWalk : MonoBehaviour
 
 	void ShowScore(string name)  //显示一个射击敌人得分或者射击时得分弹头
 	{
-		ScoreLabel.theScoreLabel.Show(mTransform.position+ new Vector3(0,1,0)*1f, name);
+		ScoreLabel.theScoreLabel.Show(mTransform.position+ new Vector3(0,1,0), name);
 		
 	}
 
