@@ -544,7 +544,7 @@ public class Level : MonoBehaviour
 				
 				// Win reward, e.g. 1200 points + 30 s left x10 + 80 health x5 = 1900. The
 				// countdown afterwards adds to scoreInThisLevel but not to this value.
-				int score=scoreInThisLevel+labelTime*10+ lifeLeft*5;
+				int score=scoreInThisLevel+labelTime*scorePerSecond+ lifeLeft*5;
 				
 				secondsLeft=labelTime;
 				// Keeps only the best time left per map and level.
