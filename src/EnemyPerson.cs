@@ -29,28 +29,28 @@ public class EnemyPerson : MonoBehaviour
 	{
 		// Difficulty multiplier by wave: 0.6 below wave 4, 0.8 for waves 4 to 7, 0.9 for waves 8
 		// to 30, 1 for waves 31 to 42 and 1.2 from wave 43.
-		float temp = 0.9f;
+		float difficultyAmt = 0.9f;
 		if(wave < 4)
-		   temp = 0.6f;
+		   difficultyAmt = 0.6f;
 		else if(wave > 3 && wave < 8)
-			temp = 0.8f;
+			difficultyAmt = 0.8f;
 		else if(wave > 30 && wave < 43)
-			temp = 1;
+			difficultyAmt = 1;
 		else if(wave > 42)
-			temp = 1.2f;
+			difficultyAmt = 1.2f;
 		
 		// For wave 10 with a multiplier of 0.9, (25 + 6.5) * 0.9 = 28.35, which truncates to a hit
 		// percentage of 28.
-		gameObject.BroadcastMessage("SetHitPercentage",(int)((25 + wave * 0.65f) * temp),SendMessageOptions.DontRequireReceiver);
-		gameObject.BroadcastMessage("SetDamage",(int)(5+ wave  * temp),SendMessageOptions.DontRequireReceiver);
+		gameObject.BroadcastMessage("SetHitPercentage",(int)((25 + wave * 0.65f) * difficultyAmt),SendMessageOptions.DontRequireReceiver);
+		gameObject.BroadcastMessage("SetDamage",(int)(5+ wave  * difficultyAmt),SendMessageOptions.DontRequireReceiver);
 		// Life grows linearly with the wave. Wave 10 gives 80 points, and Start copies this value
 		// into life after the call.
 		fullLife = 60 + wave * 2;
 		gameObject.BroadcastMessage("SetLife",fullLife,SendMessageOptions.DontRequireReceiver);
-		viewRange = (int)((30 + wave * 2) * temp); 
+		viewRange = (int)((30 + wave * 2) * difficultyAmt); 
 		// For wave 10 the angle is (45 * 0.9) = 40. The angle is capped at 50 degrees; the range
 		// has no cap.
-		viewAngle = (int)((35 + wave )* temp); 
+		viewAngle = (int)((35 + wave )* difficultyAmt); 
 		if(viewAngle > 50)
 			viewAngle = 50;
 	}

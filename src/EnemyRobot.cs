@@ -23,25 +23,25 @@ public class EnemyRobot : MonoBehaviour {
 	
 	public void SetEnemy(int wave)
 	{
-		float temp = 0.9f;
+		float difficultyAmt = 0.9f;
 		// Uses the same wave multiplier table as the soldier: 0.6, 0.8, 0.9, 1 and 1.2.
 		if(wave < 4)
-		   temp = 0.6f;
+		   difficultyAmt = 0.6f;
 		else if(wave > 3 && wave < 8)
-			temp = 0.8f;
+			difficultyAmt = 0.8f;
 		else if(wave > 30 && wave < 43)
-			temp = 1;
+			difficultyAmt = 1;
 		else if(wave > 42)
-			temp = 1.2f;
+			difficultyAmt = 1.2f;
 		
-		gameObject.BroadcastMessage("SetHitPercentage",(int)((25 + wave * 0.65f) * temp),SendMessageOptions.DontRequireReceiver);
+		gameObject.BroadcastMessage("SetHitPercentage",(int)((25 + wave * 0.65f) * difficultyAmt),SendMessageOptions.DontRequireReceiver);
 		// Robots deal 10 plus the scaled wave, so wave 10 at 0.9 gives 19.
-		gameObject.BroadcastMessage("SetDamage",(int)(wave  * temp + 10),SendMessageOptions.DontRequireReceiver);
+		gameObject.BroadcastMessage("SetDamage",(int)(wave  * difficultyAmt + 10),SendMessageOptions.DontRequireReceiver);
 		// Robots have 10 more life than soldiers on the same wave.
 		fullLife = 70 + wave * 2;
 		gameObject.BroadcastMessage("SetLife",fullLife,SendMessageOptions.DontRequireReceiver);
-		viewRange = (int)((30 + wave * 2) * temp); 
-		viewAngle = (int)((35 + wave )* temp); 
+		viewRange = (int)((30 + wave * 2) * difficultyAmt); 
+		viewAngle = (int)((35 + wave )* difficultyAmt); 
 		if(viewAngle > 50)
 			viewAngle = 50;
 	}

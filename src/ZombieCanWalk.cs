@@ -86,30 +86,30 @@ public class ZombieCanWalk : MonoBehaviour
 	[HideInInspector]
 	public static int enemyNumNow = 0;
 	/// <summary>
-	/// Example for wave 10: waves 8 to 30 match no branch, so delayAmt stays 0.9 and damage =
+	/// Example for wave 10: waves 8 to 30 match no branch, so difficultyAmt stays 0.9 and damage =
 	/// (10+10)*0.9 = 18. OneShootTime = 2.2-0.15 = 2.05, and standTimeDelay = 3-0.5 = 2.5.
 	/// </summary>
 	public void SetEnemy(int wave)
 	{
-		float delayAmt = 0.9f;
+		float difficultyAmt = 0.9f;
 		if (wave < 4)
 		{
-			delayAmt = 0.6f;
+			difficultyAmt = 0.6f;
 		}
 		else if (wave > 3 && wave < 8)
 		{
-			delayAmt = 0.8f;
+			difficultyAmt = 0.8f;
 		}
 		else if (wave > 30 && wave < 43)
 		{
-			delayAmt = 1.0f;
+			difficultyAmt = 1.0f;
 		}
 		else if (wave > 42)
 		{
-			delayAmt = 1.2f;
+			difficultyAmt = 1.2f;
 		}
 
-		damage = (int)((10 + wave) * delayAmt);
+		damage = (int)((10 + wave) * difficultyAmt);
 
 		// This uses nowLevel, not wave, so Start must assign nowLevel before calling SetEnemy. The
 		// 300 cap is first reached at level 125.
